@@ -1,0 +1,8 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class RecipeSO : ScriptableObject
+{
+    public List<RocketLabSO> rocketLabObjectSOList;
+    public string description;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class RocketLabSO : ScriptableObject
+{
+    public Transform prefab;
+    public Sprite sprite;
+}
