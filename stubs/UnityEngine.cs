@@ -60,6 +60,7 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
+        public T[] GetComponents<T>() => components.OfType<T>().ToArray();
     }
 
     public class Component : Object
@@ -207,14 +208,7 @@ namespace UnityEngine
         public static void RunFrame(float seconds)
         {
             Time.frameTime = seconds;
-            foreach (Component component in Live())
-            {
-                if (component.awoken && !component.started && component.gameObject.activeInHierarchy)
-                {
-                    component.started = true;
-                    Call(component, "Start");
-                }
-            }
+            StartDue();
             foreach (string method in new[] { "Update", "LateUpdate" })
             {
                 foreach (Component component in Live())
@@ -233,6 +227,20 @@ namespace UnityEngine
                 build();
                 building--;
                 foreach (GameObject gameObject in objects.Where(o => o.transform.parent == null).ToList()) Wake(gameObject.transform);
+                // A loaded scene is first seen after its Start calls, as in the engine.
+                StartDue();
+            }
+        }
+
+        private static void StartDue()
+        {
+            foreach (Component component in Live())
+            {
+                if (component.awoken && !component.started && component.gameObject.activeInHierarchy)
+                {
+                    component.started = true;
+                    Call(component, "Start");
+                }
             }
         }
 
