@@ -43,14 +43,15 @@ public static class Host
     {
         string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (words.Length == 0) return !quit;
+        string command = words[0].ToLowerInvariant();
         float seconds = FrameTime;
-        if (words.Length > 1 && words[0] != "click" && !float.TryParse(words[1], out seconds))
+        if (words.Length > 1 && command != "click" && !float.TryParse(words[1], out seconds))
         {
             Console.WriteLine($"not a number of seconds: {words[1]}");
             return true;
         }
         int frames = Math.Max(1, (int)MathF.Round(seconds / FrameTime));
-        switch (words[0].ToLowerInvariant())
+        switch (command)
         {
             case "look":
                 foreach (Transform root in Object.FindObjectsOfType<Transform>().Where(t => t.parent == null)) Look(root, "");
