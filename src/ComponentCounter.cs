@@ -49,10 +49,13 @@ public class ComponentCounter : BaseCounter
                 if(player.GetRocketLabObject().TryGetBox(out BoxRocketLabObject boxRocketLabObject)){
                     if(boxRocketLabObject.TryAddComponent(GetRocketLabObject().GetRocketLabObjectSO())){
                         GetRocketLabObject().DestroySelf();
+                        // Only a full bar hides, so taking the object away reports it full.
+                        OnComponentProgressChanged?.Invoke(this, new OnComponentProgressChangedArgs{progress = 1f});
                     }
                 }
             } else {
                 GetRocketLabObject().SetRocketLabObjectParent(player);
+                OnComponentProgressChanged?.Invoke(this, new OnComponentProgressChangedArgs{progress = 1f});
             }
         }
     }

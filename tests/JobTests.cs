@@ -97,6 +97,8 @@ public class JobTests
         Assert.Contains("ProgressBar (2, 2, 1.5) fill 0\n", Run("a 0.8", "e", "d 1.2", "e", "look"));
         Assert.Contains("sound EachMake", Run("f"));
         Assert.Contains("ProgressBar (2, 2, 1.5) fill 0.5\n", Run("look"));
+        Assert.DoesNotContain("ProgressBar", Run("e", "look"));
+        Run("e", "f");
         Assert.Contains("sound CompleteMake", Run("f"));
         string made = Run("look");
         Assert.Contains("ComponentCounter (2, 0, 1.5) holds Elektronika(Clone)", made);
