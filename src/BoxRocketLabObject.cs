@@ -21,9 +21,7 @@ public class BoxRocketLabObject : RocketLabObject
 
         rocketLabObjectSOList.Add(rocketLabSO);
 
-        OnComponentAddedEventArgs tmp = new OnComponentAddedEventArgs();
-        tmp.rocketLabObjectSO = rocketLabSO;
-        OnComponentAdded?.Invoke(this, tmp);
+        OnComponentAdded?.Invoke(this, new OnComponentAddedEventArgs{rocketLabObjectSO = rocketLabSO});
         return true;
     }
 

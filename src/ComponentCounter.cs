@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics.Contracts;
 using UnityEngine;
 
 public class ComponentCounter : BaseCounter
@@ -36,11 +35,11 @@ public class ComponentCounter : BaseCounter
                 completeComponentProgress = 0;
                 
                 ComponentRecipeSO componentRecipeSO = GetComponentRecipeSO(GetRocketLabObject().GetRocketLabObjectSO());
-                OnComponentProgressChangedArgs tmp = new OnComponentProgressChangedArgs();
                 // Progress is a 0 to 1 fraction; with a value of 5, three makes give 3/5 = 0.6. A
                 // value of zero would divide by zero.
-                tmp.progress = (float)completeComponentProgress/componentRecipeSO.completeComponentValue;
-                OnComponentProgressChanged?.Invoke(this, tmp);
+                OnComponentProgressChanged?.Invoke(this, new OnComponentProgressChangedArgs{
+                    progress = (float)completeComponentProgress/componentRecipeSO.completeComponentValue
+                });
             }
         } else {
             //There is a rocketLabObject here
@@ -66,9 +65,9 @@ public class ComponentCounter : BaseCounter
             OnMake?.Invoke(this, EventArgs.Empty);
             ComponentRecipeSO componentRecipeSO = GetComponentRecipeSO(GetRocketLabObject().GetRocketLabObjectSO());
 
-            OnComponentProgressChangedArgs tmp = new OnComponentProgressChangedArgs();
-            tmp.progress = (float)completeComponentProgress/componentRecipeSO.completeComponentValue;
-            OnComponentProgressChanged?.Invoke(this, tmp);
+            OnComponentProgressChanged?.Invoke(this, new OnComponentProgressChangedArgs{
+                progress = (float)completeComponentProgress/componentRecipeSO.completeComponentValue
+            });
             // The input is destroyed before the output spawns, so the counter is free to take the
             // new object.
             if(completeComponentProgress >= componentRecipeSO.completeComponentValue){
