@@ -80,7 +80,7 @@ public class CompletedComponentsManager : MonoBehaviour
             // duplicates are not matched one to one: a recipe {A, A} accepts a box {A, B}.
             if(notCompletedComponentsSO.rocketLabObjectSOList.Count == boxRocketLabObject.GetRocketLabObjectSOList().Count){
                 //Same number of elems in recipe
-                bool plateContentsMatchesRecipe = true;
+                bool boxContentsMatchesRecipe = true;
                 foreach(RocketLabSO recipeRocketLabSO in notCompletedComponentsSO.rocketLabObjectSOList){
                     //Looping through all elements in the recipe;
                     bool ingredientFound = false;
@@ -94,10 +94,10 @@ public class CompletedComponentsManager : MonoBehaviour
                     }
                     if(!ingredientFound){
                         //This receipe element was not in the box
-                        plateContentsMatchesRecipe = false;
+                        boxContentsMatchesRecipe = false;
                     } 
                 }
-                if(plateContentsMatchesRecipe){
+                if(boxContentsMatchesRecipe){
                     //Player delived correct recipe
                     notCompletedComponents.Remove(notCompletedComponentsSO);
                     
